@@ -1,0 +1,68 @@
+using System;
+
+
+/// <summary>
+/// 字符串类型
+/// </summary>
+internal sealed class TextValue : ValueBase
+{
+    private string mText;
+
+    public string GetText()
+    {
+        return mText;
+    }
+
+    public void SetText(string value)
+    {
+        mText = value;
+    }
+
+    #region ValueBase Implement
+    [System.Runtime.CompilerServices.SpecialName]
+    public override object ReadValue()
+    {
+        return GetText();
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public override void AssignValue(object value)
+    {
+        SetText((string)value);
+        return;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public override ValueKind GetKind()
+    {
+        return ValueKind.Text;
+    }
+
+    public override ValueBase AssignFrom(ValueBase source)
+    {
+        ge(source.ge());
+        switch (source.GetKind())
+        {
+            case ValueKind.Text:
+                SetText(((TextValue)source).GetText());
+                break;
+            case ValueKind.String:
+                SetText((string)((StringValue)source).bca());
+                break;
+            default:
+                throw new ArgumentOutOfRangeException();
+        }
+        return this;
+    }
+
+    public override ValueBase Clone()
+    {
+        TextValue copyRight = new TextValue();
+        copyRight.SetText(mText);
+        copyRight.ge(ge());
+        return copyRight;
+    }
+    #endregion
+
+   
+}
