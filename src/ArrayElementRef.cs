@@ -50,7 +50,7 @@ internal sealed class ArrayElementRef : EquatableBase
     /// 获取元素值
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public override object GetValue()
+    public override object ReadValue()
     {
         return mValue.GetValue(mActualStart);
     }
@@ -59,7 +59,7 @@ internal sealed class ArrayElementRef : EquatableBase
     /// 设置元素值
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public override void SetValue(object value)
+    public override void AssignValue(object value)
     {
         mValue.SetValue(value, mActualStart);
     }
@@ -76,7 +76,7 @@ internal sealed class ArrayElementRef : EquatableBase
     /// <summary>
     /// 从另一个数组元素引用复制。
     /// </summary>
-    public override ValueBase CopyFrom(ValueBase source)
+    public override ValueBase AssignFrom(ValueBase source)
     {
         ge(source.ge());
         ValueKind kind = source.GetKind();

@@ -1,0 +1,33 @@
+/// <summary>
+/// 可比较的值的抽象基类
+/// </summary>
+internal abstract class EquatableBase : ValueBase
+{
+    #region Members
+
+    private object mAttribute;
+
+    #endregion
+
+    #region Properties
+
+    /// <summary>
+    /// 可比较值附带的属性
+    /// </summary>
+    public object ye()
+    {
+        return mAttribute;
+    }
+
+    public void ye(object value)
+    {
+        mAttribute = value;
+    }
+
+    #endregion
+
+    /// <summary>
+    /// 比较两个值是否相等。
+    /// </summary>
+    public abstract bool IsEqualTo(EquatableBase other);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 值类型
+/// </summary>
+internal enum ValueKind
+{
+    Text,
+    String,
+    ArrayElement
+}
