@@ -76,10 +76,12 @@ internal sealed class ReportPrinter
     {
         printDoc.PrintPage += new PrintPageEventHandler(SetupPrinter);
         printDoc.PrintPage += new PrintPageEventHandler(DrawHeader);
+        printDoc.PrintPage += new PrintPageEventHandler(DrawBody);
         printDoc.PrintPage += new PrintPageEventHandler(DrawFooter);
         printDoc.Print();
         printDoc.PrintPage -= new PrintPageEventHandler(SetupPrinter);
         printDoc.PrintPage -= new PrintPageEventHandler(DrawHeader);
+        printDoc.PrintPage -= new PrintPageEventHandler(DrawBody);
         printDoc.PrintPage -= new PrintPageEventHandler(DrawFooter);
     }
 
@@ -87,6 +89,7 @@ internal sealed class ReportPrinter
     {
         printDoc.PrintPage += new PrintPageEventHandler(SetupPrinter);
         printDoc.PrintPage += new PrintPageEventHandler(DrawHeader);
+        printDoc.PrintPage += new PrintPageEventHandler(DrawBody);
         printDoc.PrintPage += new PrintPageEventHandler(DrawFooter);
         using (PrintPreviewDialog previewDialog = new PrintPreviewDialog())
         {
@@ -95,6 +98,7 @@ internal sealed class ReportPrinter
         }
         printDoc.PrintPage -= new PrintPageEventHandler(SetupPrinter);
         printDoc.PrintPage -= new PrintPageEventHandler(DrawHeader);
+        printDoc.PrintPage -= new PrintPageEventHandler(DrawBody);
         printDoc.PrintPage -= new PrintPageEventHandler(DrawFooter);
     }
 
@@ -165,6 +169,20 @@ internal sealed class ReportPrinter
     {
         InitHeader(e.PageBounds, "恒远POS网络后付费服务", headerFont, 0, StringAlignment.Center,
             Color.Black, Color.White, StringAlignment.Center, Color.Black, e);
+    }
+
+    private void DrawBody(object sender, PrintPageEventArgs e)
+    {
+        Graphics graph = e.Graphics;
+        float lineHeight = bodyFont.GetHeight(graph);
+        RectangleF printArea = RectangleF.FromLTRB(e.MarginBounds.Left, 41, e.MarginBounds.Right, e.MarginBounds.Bottom);
+        graph.DrawString(string.Join(" ", (string[])alList.ToArray(typeof(string))), infoHeaderFont, Brushes.Black, printArea, fmt);
+        foreach (string[] row in alDataList)
+        {
+            printArea.Y += lineHeight;
+            printArea.Height -= lineHeight;
+            graph.DrawString(string.Join(" ", row), bodyFont, Brushes.Black, printArea, fmt);
+        }
     }
 
     private void DrawFooter(object sender, PrintPageEventArgs e)
