@@ -206,8 +206,8 @@ internal sealed class ReportPrinter
                 using (Pen drawPen = new Pen(Brushes.Black, 1))
                 {
                     Rectangle printLine = new Rectangle(Convert.ToInt32(a.X), 40, Convert.ToInt32(a.Width), 1);
-                    graph.FillRectangle(printBrush, printLine);
                     e.Graphics.FillRectangle(printJobBrush, a.X, a.Y, a.Width, a.Height);
+                    graph.FillRectangle(printBrush, printLine);
                 }
             }
         }
