@@ -5,7 +5,7 @@ internal abstract class EquatableBase : ValueBase
 {
     #region Members
 
-    private object mAttribute;
+    private object mEquatableAttribute;
 
     #endregion
 
@@ -16,12 +16,12 @@ internal abstract class EquatableBase : ValueBase
     /// </summary>
     public object ye()
     {
-        return mAttribute;
+        return mEquatableAttribute;
     }
 
     public void ye(object value)
     {
-        mAttribute = value;
+        mEquatableAttribute = value;
     }
 
     #endregion
