@@ -78,11 +78,17 @@ internal sealed class ReportPrinter
         printDoc.PrintPage += new PrintPageEventHandler(DrawHeader);
         printDoc.PrintPage += new PrintPageEventHandler(DrawBody);
         printDoc.PrintPage += new PrintPageEventHandler(DrawFooter);
-        printDoc.Print();
-        printDoc.PrintPage -= new PrintPageEventHandler(SetupPrinter);
-        printDoc.PrintPage -= new PrintPageEventHandler(DrawHeader);
-        printDoc.PrintPage -= new PrintPageEventHandler(DrawBody);
-        printDoc.PrintPage -= new PrintPageEventHandler(DrawFooter);
+        try
+        {
+            printDoc.Print();
+        }
+        finally
+        {
+            printDoc.PrintPage -= new PrintPageEventHandler(SetupPrinter);
+            printDoc.PrintPage -= new PrintPageEventHandler(DrawHeader);
+            printDoc.PrintPage -= new PrintPageEventHandler(DrawBody);
+            printDoc.PrintPage -= new PrintPageEventHandler(DrawFooter);
+        }
     }
 
     public void Preview()
@@ -91,15 +97,21 @@ internal sealed class ReportPrinter
         printDoc.PrintPage += new PrintPageEventHandler(DrawHeader);
         printDoc.PrintPage += new PrintPageEventHandler(DrawBody);
         printDoc.PrintPage += new PrintPageEventHandler(DrawFooter);
-        using (PrintPreviewDialog previewDialog = new PrintPreviewDialog())
+        try
         {
-            previewDialog.Document = printDoc;
-            previewDialog.ShowDialog();
+            using (PrintPreviewDialog previewDialog = new PrintPreviewDialog())
+            {
+                previewDialog.Document = printDoc;
+                previewDialog.ShowDialog();
+            }
         }
-        printDoc.PrintPage -= new PrintPageEventHandler(SetupPrinter);
-        printDoc.PrintPage -= new PrintPageEventHandler(DrawHeader);
-        printDoc.PrintPage -= new PrintPageEventHandler(DrawBody);
-        printDoc.PrintPage -= new PrintPageEventHandler(DrawFooter);
+        finally
+        {
+            printDoc.PrintPage -= new PrintPageEventHandler(SetupPrinter);
+            printDoc.PrintPage -= new PrintPageEventHandler(DrawHeader);
+            printDoc.PrintPage -= new PrintPageEventHandler(DrawBody);
+            printDoc.PrintPage -= new PrintPageEventHandler(DrawFooter);
+        }
     }
 
     private void CustomInit()
