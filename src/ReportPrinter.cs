@@ -225,10 +225,12 @@ internal sealed class ReportPrinter
         }
         RectangleF printRect = new RectangleF(a.X, a.Y, a.Width, a.Height);
 
-        StringFormat printFormat = new StringFormat();
-        printFormat.Alignment = StringAlignment.Center;
-        printFormat.LineAlignment = StringAlignment.Center;
-        graph.DrawString(label, fonts, Brushes.Black, printRect, printFormat);
+        using (StringFormat printFormat = new StringFormat())
+        {
+            printFormat.Alignment = StringAlignment.Center;
+            printFormat.LineAlignment = StringAlignment.Center;
+            graph.DrawString(label, fonts, Brushes.Black, printRect, printFormat);
+        }
     }
 
     private void InitFooter(string label, RectangleF a, Font fonts = null, int rotateAngle = 0,
@@ -237,7 +239,10 @@ internal sealed class ReportPrinter
                         Color BorderColor = default(Color), PrintPageEventArgs e = null)
     {
         RectangleF footerRect = new RectangleF(a.X + a.Width / 4, a.Y + a.Height * Convert.ToSingle((0.95)), a.Width, a.Height);
-        e.Graphics.DrawString(label, fonts, Brushes.Black, footerRect, (StringFormat)(new StringFormat(StringFormatFlags.NoClip)));
+        using (StringFormat footerFormat = new StringFormat(StringFormatFlags.NoClip))
+        {
+            e.Graphics.DrawString(label, fonts, Brushes.Black, footerRect, footerFormat);
+        }
 
     }
 
