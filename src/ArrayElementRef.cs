@@ -49,7 +49,6 @@ internal sealed class ArrayElementRef : EquatableBase
     /// <summary>
     /// 获取元素值
     /// </summary>
-    [System.Runtime.CompilerServices.SpecialName]
     public override object ReadValue()
     {
         return mValue.GetValue(mActualStart);
@@ -58,7 +57,6 @@ internal sealed class ArrayElementRef : EquatableBase
     /// <summary>
     /// 设置元素值
     /// </summary>
-    [System.Runtime.CompilerServices.SpecialName]
     public override void AssignValue(object value)
     {
         mValue.SetValue(value, mActualStart);
@@ -67,7 +65,6 @@ internal sealed class ArrayElementRef : EquatableBase
     /// <summary>
     /// 获取值类型。
     /// </summary>
-    [System.Runtime.CompilerServices.SpecialName]
     public override ValueKind GetKind()
     {
         return ValueKind.ArrayElement;

@@ -19,20 +19,16 @@ internal sealed class TextValue : ValueBase
     }
 
     #region ValueBase Implement
-    [System.Runtime.CompilerServices.SpecialName]
     public override object ReadValue()
     {
         return GetText();
     }
 
-    [System.Runtime.CompilerServices.SpecialName]
     public override void AssignValue(object value)
     {
         SetText((string)value);
-        return;
     }
 
-    [System.Runtime.CompilerServices.SpecialName]
     public override ValueKind GetKind()
     {
         return ValueKind.Text;
