@@ -96,12 +96,12 @@ internal sealed class ArrayElementRef : EquatableBase
     /// </summary>
     public override ValueBase Clone()
     {
-        ArrayElementRef copyRight = new ArrayElementRef();
-        copyRight.SetItems(mValue);
-        copyRight.SetIndex(mActualStart);
-        copyRight.ye(ye());
-        copyRight.ge(ge());
-        return copyRight;
+        ArrayElementRef copy = new ArrayElementRef();
+        copy.SetItems(mValue);
+        copy.SetIndex(mActualStart);
+        copy.ye(ye());
+        copy.ge(ge());
+        return copy;
     }
 
     /// <summary>

@@ -51,10 +51,10 @@ internal sealed class StringValue : ValueBase
 
     public override ValueBase Clone()
     {
-        StringValue copyRight = new StringValue();
-        copyRight.mValue = mValue;
-        copyRight.ge(ge());
-        return copyRight;
+        StringValue copy = new StringValue();
+        copy.mValue = mValue;
+        copy.ge(ge());
+        return copy;
     }
     #endregion
 }

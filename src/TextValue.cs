@@ -53,10 +53,10 @@ internal sealed class TextValue : ValueBase
 
     public override ValueBase Clone()
     {
-        TextValue copyRight = new TextValue();
-        copyRight.SetText(mText);
-        copyRight.ge(ge());
-        return copyRight;
+        TextValue copy = new TextValue();
+        copy.SetText(mText);
+        copy.ge(ge());
+        return copy;
     }
     #endregion
 
