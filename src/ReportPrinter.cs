@@ -146,7 +146,7 @@ internal sealed class ReportPrinter
 
     private void SetupPrinter(object sender, PrintPageEventArgs e)
     {
-            label = string.Format("发行顺序 物料编号 物料名称 物料金额 供应商 制造批次");
+            label = "发行顺序 物料编号 物料名称 物料金额 供应商 制造批次";
             alDataList = this.GetDataFromStackByOrderNO();
             alList = new ArrayList();
             ArrayList alTemp = new ArrayList();
@@ -215,21 +215,16 @@ internal sealed class ReportPrinter
         {
             using (SolidBrush printJobBrush = new SolidBrush(Color.White))
             {
-                using (Pen drawPen = new Pen(Brushes.Black, 1))
-                {
-                    Rectangle printLine = new Rectangle(Convert.ToInt32(a.X), 40, Convert.ToInt32(a.Width), 1);
-                    e.Graphics.FillRectangle(printJobBrush, a.X, a.Y, a.Width, a.Height);
-                    graph.FillRectangle(printBrush, printLine);
-                }
+                Rectangle printLine = new Rectangle(Convert.ToInt32(a.X), 40, Convert.ToInt32(a.Width), 1);
+                e.Graphics.FillRectangle(printJobBrush, a.X, a.Y, a.Width, a.Height);
+                graph.FillRectangle(printBrush, printLine);
             }
         }
-        RectangleF printRect = new RectangleF(a.X, a.Y, a.Width, a.Height);
-
         using (StringFormat printFormat = new StringFormat())
         {
             printFormat.Alignment = StringAlignment.Center;
             printFormat.LineAlignment = StringAlignment.Center;
-            graph.DrawString(label, fonts, Brushes.Black, printRect, printFormat);
+            graph.DrawString(label, fonts, Brushes.Black, a, printFormat);
         }
     }
 
@@ -238,7 +233,7 @@ internal sealed class ReportPrinter
                         Color BlockColor = default(Color), StringAlignment BlockAlign = StringAlignment.Far,
                         Color BorderColor = default(Color), PrintPageEventArgs e = null)
     {
-        RectangleF footerRect = new RectangleF(a.X + a.Width / 4, a.Y + a.Height * Convert.ToSingle((0.95)), a.Width, a.Height);
+        RectangleF footerRect = new RectangleF(a.X + a.Width / 4, a.Y + a.Height * 0.95f, a.Width, a.Height);
         using (StringFormat footerFormat = new StringFormat(StringFormatFlags.NoClip))
         {
             e.Graphics.DrawString(label, fonts, Brushes.Black, footerRect, footerFormat);
@@ -248,7 +243,7 @@ internal sealed class ReportPrinter
 
     private ArrayList GetDataFromStackByOrderNO()
     {
-        ArrayList alDataList = new System.Collections.ArrayList();
+        ArrayList alDataList = new ArrayList();
         for (int i = 0; i < 10; i++)
         {
             alDataList.Add(label.Split(' '));
