@@ -204,7 +204,7 @@ internal sealed class ReportPrinter
         InitFooter("Powered By Lumen Soft", printArea, headerFont, 0, StringAlignment.Center,
                    Color.Black, Color.White, StringAlignment.Center, Color.Black, e);
     }
-    private void InitHeader(RectangleF a, string label = "", Font fonts = null, int rotateAngle = 0,
+    private void InitHeader(RectangleF bounds, string label = "", Font font = null, int rotateAngle = 0,
                         StringAlignment LabelAllign = StringAlignment.Far, Color LabelColor = default(Color),
                         Color BlockColor = default(Color), StringAlignment BlockAlign = StringAlignment.Far,
                         Color BorderColor = default(Color), PrintPageEventArgs e = null)
@@ -215,8 +215,8 @@ internal sealed class ReportPrinter
         {
             using (SolidBrush printJobBrush = new SolidBrush(Color.White))
             {
-                Rectangle printLine = new Rectangle(Convert.ToInt32(a.X), 40, Convert.ToInt32(a.Width), 1);
-                e.Graphics.FillRectangle(printJobBrush, a.X, a.Y, a.Width, a.Height);
+                Rectangle printLine = new Rectangle(Convert.ToInt32(bounds.X), 40, Convert.ToInt32(bounds.Width), 1);
+                e.Graphics.FillRectangle(printJobBrush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
                 graph.FillRectangle(printBrush, printLine);
             }
         }
@@ -224,19 +224,19 @@ internal sealed class ReportPrinter
         {
             printFormat.Alignment = StringAlignment.Center;
             printFormat.LineAlignment = StringAlignment.Center;
-            graph.DrawString(label, fonts, Brushes.Black, a, printFormat);
+            graph.DrawString(label, font, Brushes.Black, bounds, printFormat);
         }
     }
 
-    private void InitFooter(string label, RectangleF a, Font fonts = null, int rotateAngle = 0,
+    private void InitFooter(string label, RectangleF area, Font font = null, int rotateAngle = 0,
                         StringAlignment LabelAllign = StringAlignment.Far, Color LabelColor = default(Color),
                         Color BlockColor = default(Color), StringAlignment BlockAlign = StringAlignment.Far,
                         Color BorderColor = default(Color), PrintPageEventArgs e = null)
     {
-        RectangleF footerRect = new RectangleF(a.X + a.Width / 4, a.Y + a.Height * 0.95f, a.Width, a.Height);
+        RectangleF footerRect = new RectangleF(area.X + area.Width / 4, area.Y + area.Height * 0.95f, area.Width, area.Height);
         using (StringFormat footerFormat = new StringFormat(StringFormatFlags.NoClip))
         {
-            e.Graphics.DrawString(label, fonts, Brushes.Black, footerRect, footerFormat);
+            e.Graphics.DrawString(label, font, Brushes.Black, footerRect, footerFormat);
         }
 
     }
